@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		internal bool destroyed, kept;
+		internal bool destroyed;
 
 		public virtual string name { get; set; }
 
@@ -19,14 +19,15 @@ namespace UnityEngine
 			return o is not null && !o.destroyed;
 		}
 
+		/// <summary>The scripts destroy and keep only GameObjects.</summary>
 		public static void Destroy(Object o)
 		{
-			Host.doomed.Add(o);
+			Host.doomed.Add((GameObject)o);
 		}
 
 		public static void DontDestroyOnLoad(Object o)
 		{
-			(o as GameObject ?? ((Component)o).gameObject).kept = true;
+			((GameObject)o).kept = true;
 		}
 
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent)
@@ -54,7 +55,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform;
-		internal bool activeSelf = true;
+		internal bool activeSelf = true, kept;
 		internal List<Component> components = new List<Component>();
 
 		public GameObject(string name)
@@ -216,7 +217,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Component> fresh = new List<Component>();
-		internal static List<Object> doomed = new List<Object>();
+		internal static List<GameObject> doomed = new List<GameObject>();
 		private static List<(MonoBehaviour owner, IEnumerator routine, double resume)> waiting = new List<(MonoBehaviour, IEnumerator, double)>();
 		private static double time;
 
@@ -249,7 +250,7 @@ namespace UnityEngine
 				}
 			}
 			Each(true, b => Call(b, "LateUpdate"));
-			foreach(Object o in doomed.ToArray())
+			foreach(GameObject o in doomed.ToArray())
 			{
 				Remove(o);
 			}
@@ -300,23 +301,16 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Remove(Object o)
+		internal static void Remove(GameObject g)
 		{
-			if(o is GameObject g)
+			foreach(Transform t in g.transform)
 			{
-				foreach(Transform t in g.transform)
-				{
-					Remove(t.gameObject);
-				}
-				g.transform.parent = null;
-				objects.Remove(g);
-				g.components.ForEach(c => c.destroyed = true);
+				Remove(t.gameObject);
 			}
-			else if(o is Component c)
-			{
-				c.gameObject.components.Remove(c);
-			}
-			o.destroyed = true;
+			g.transform.parent = null;
+			objects.Remove(g);
+			g.components.ForEach(c => c.destroyed = true);
+			g.destroyed = true;
 		}
 	}
 }

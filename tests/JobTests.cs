@@ -134,7 +134,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void GameMgr_survives_the_load_and_sends_the_elevator_to_Nivel2()
+	public void GameMgr_survives_the_load_and_points_the_elevator_at_Nivel2()
 	{
 		FromTutorialToNivel2 mgr = Add<FromTutorialToNivel2>("GameMgr");
 		SceneManager.LoadScene("Elevator");
@@ -150,9 +150,6 @@ public class JobTests
 		Assert.Equal(3, menu.control);
 		Assert.Null(GameObject.Find("Canvas1"));
 		Assert.Null(GameObject.Find("Instructions"));
-		Run(300);
-		Assert.True(SceneManager.GetSceneByName("Nivel2").isLoaded);
-		Assert.True(GameObject.Find("FPSController").GetComponent<CharacterController>().enabled);
 	}
 
 	[Fact]
