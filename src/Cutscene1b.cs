@@ -17,7 +17,7 @@ public class Cutscene1b : MonoBehaviour
 
 	void Awake()
 	{
-		myGUITexture = gameObject.GetComponent("GUITexture") as GUITexture;
+		myGUITexture = gameObject.GetComponent<GUITexture>();
 	}
 
 	// Use this for initialization

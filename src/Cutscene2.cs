@@ -16,7 +16,7 @@ public class Cutscene2 : MonoBehaviour
 
 	void Awake()
 	{
-		myGUITexture = gameObject.GetComponent("GUITexture") as GUITexture;
+		myGUITexture = gameObject.GetComponent<GUITexture>();
 	}
 
 	// Use this for initialization

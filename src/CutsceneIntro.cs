@@ -17,7 +17,7 @@ public class CutsceneIntro : MonoBehaviour
 
     void Awake()
     {
-        myGUITexture = gameObject.GetComponent("GUITexture") as GUITexture;
+        myGUITexture = gameObject.GetComponent<GUITexture>();
     }
 
 	// Use this for initialization

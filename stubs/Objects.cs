@@ -87,11 +87,6 @@ namespace UnityEngine
 			return components.Find(c => c is T) as T;
 		}
 
-		public Component GetComponent(string type)
-		{
-			return components.Find(c => c.GetType().Name == type);
-		}
-
 		/// <summary>host</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
