@@ -47,7 +47,6 @@ public class ThirdPersonCamera : MonoBehaviour {
 			camTransform.position = lookAtThis.position + rotation * dir;
 			camTransform.LookAt(lookAtThis.position + new Vector3(0, 1.5f, 0));
 		}else{
-			float distancia= Vector3.Distance(cam.transform.position, lookAtThis.position);
 			Vector3 dir = new Vector3(0,0, -distance);
 			Quaternion rotation = Quaternion.Euler(currentY, currentX, 0);
 			camTransform.position = lookAtThis.position + rotation * dir;
