@@ -7,7 +7,7 @@ public class ConeWithCone : MonoBehaviour
 	public Transform myHead;
 
 	private Ray ray;
-	private float lenght;
+	private float length;
 
 	private int desiredLayer = -1;
 
@@ -54,13 +54,13 @@ public class ConeWithCone : MonoBehaviour
 			
 			ray.origin = myHead.position;
 			ray.direction = (Vector3.Normalize(hisHead.position - ray.origin));
-			lenght = Vector3.Distance(hisHead.position, myHead.position);
+			length = Vector3.Distance(hisHead.position, myHead.position);
 			Debug.DrawRay(ray.origin, ray.direction, Color.red);
 			RaycastHit hit;
 		
 			// imBeingSeen changes only when the ray hits something. It is true only if the first
 			// hit is the other object's root.
-			if(Physics.Raycast(ray, out hit , lenght , desiredLayer))
+			if(Physics.Raycast(ray, out hit , length , desiredLayer))
 			{		
 				if(hit.collider.gameObject.transform == col.transform.root) 
 				{
