@@ -6,7 +6,6 @@ public class ElevatorDoors : MonoBehaviour
 	//Initial
 
 	public GameObject puertaIzq, puertaDer;
-	private bool control;
 	private AsyncOperation asyncSc;
 	private bool scene = true;
 
